@@ -180,7 +180,11 @@ namespace Lanterex.Vdp.Common.Element
 				if(m_cavans!=null)
 				{
 					if(this.m_txtbox_fname.Text.Length>0)
-						m_cavans.BackgroundImage = Image.FromFile(this.m_txtbox_fname.Text);
+					{
+						ImageParser imgParser = ImageParserFactory.CreateInstance(this.m_txtbox_fname.Text);
+						imgParser.Parser();
+						m_cavans.BackgroundImage = imgParser.Result;
+					}
 					else
 						m_cavans.BackgroundImage = null;
 				}

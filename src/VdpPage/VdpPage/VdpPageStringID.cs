@@ -9,5 +9,6 @@ namespace Lanterex.Vdp.Common.Element.NS_VdpPage
         Bk_Img_Not_Exist,
 
         PropertyWinTitle,
+        VarImageWillDeleted_ss,
     }
 }
