@@ -16,7 +16,6 @@ namespace Lanterex.Vdp.DrawingGui
         public VdpDrawing(ElementBase page)
         {
             m_page = page;
-            this.DoubleBuffered = true;
             this.ResizeRedraw = true;
         }
 
@@ -33,6 +32,8 @@ namespace Lanterex.Vdp.DrawingGui
                                   this.ClientSize.Height / (page.Height * e.Graphics.DpiY));
             if (zoom > 0)
             {
+                //libgdiplus は単位を変えるとクリップ領域をずらすので、全体を描く
+                e.Graphics.ResetClip();
                 m_page.DrawElement(e.Graphics, GraphicsType.PrimaryViewGraphics, zoom);
             }
         }

@@ -143,6 +143,8 @@ namespace Lanterex.Vdp.Common.Element.Tests
                 Assert.Equal(VdpConstants.TheComponentConfig.PrintheadColor2.ToArgb(), bmp.GetPixel(62, 57).ToArgb());
                 // 2x2 inch image centred on the 8x6 inch page: (3,2)-(5,4)
                 Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(31, 21).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(48, 38).ToArgb());
+                Assert.Equal(VdpConstants.TheComponentConfig.PrintheadColor2.ToArgb(), bmp.GetPixel(52, 41).ToArgb());
                 Assert.Equal(VdpConstants.TheComponentConfig.PrintheadColor1.ToArgb(), bmp.GetPixel(28, 21).ToArgb());
                 // grid every 0.5 inch
                 Assert.Equal(VdpConstants.TheComponentConfig.GridColor.ToArgb(), bmp.GetPixel(22, 5).ToArgb());

@@ -81,7 +81,8 @@ namespace Lanterex.Vdp.Common.Element
         {
             this.TheGraphicsType = graphicsType;
             g.PageUnit = GraphicsUnit.Inch;
-            g.PageScale = pageScale;
+            //倍率は PageScale ではなくワールド変換で掛ける(libgdiplus の DrawImage は PageScale を無視する)
+            g.ScaleTransform(pageScale, pageScale);
             using (Pen pen = new Pen(Color.Black, 0))
             {
                 this.DrawMySelf(g, pen, pageScale);

@@ -413,7 +413,7 @@ namespace Lanterex.Vdp.Common.Element
 
                 rcDest[1].X += rcSrc.Width;
                 rcDest[2].Y += rcSrc.Height;
-                g.DrawImage(img, rcDest, new RectangleF(0, 0, img.Width, img.Height), GraphicsUnit.Pixel, ia);
+                g.DrawImage(img, rcSrc);
             }
         }
         void DrawBackgroundImage_Stretch(Graphics g, System.Drawing.Image bitmap)
