@@ -11,7 +11,7 @@ namespace Lanterex.Vdp.Common.Element
     /// ページに置かれる要素の基底クラス(座標はインチ単位)
     /// </summary>
     [Serializable]
-    public abstract class ElementBase : ISerializable, ICloneable
+    public abstract class ElementBase : ISerializable
     {
         protected DataSource.MultiDataSourceHandler m_multiDataHandler;
 
