@@ -41,7 +41,7 @@ namespace Lanterex.Vdp.Common
             writer.WriteStartElement(name);
             if (obj != null)
             {
-                writer.WriteAttributeString(c_TypeAttr, obj.GetType().FullName);
+                writer.WriteAttributeString(c_TypeAttr, obj.GetType().AssemblyQualifiedName);
                 new XmlSerializer(obj.GetType()).Serialize(writer, obj);
             }
             writer.WriteEndElement();

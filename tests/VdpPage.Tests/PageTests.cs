@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
@@ -308,6 +310,18 @@ namespace Lanterex.Vdp.Common.Element.Tests
             Assert.Equal(StretchType.Uniform, loaded.Stretch);
             Assert.Equal(TextRenderMode.Tokened, loaded.TextMode);
             Assert.Equal("data.csv", loaded.PrimaryDataSource.DataPath);
+
+            // an object of a type from another assembly reads back
+            StringBuilder sb = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(sb))
+            {
+                StaticRWXmlFunc.WriteObject(writer, "Size", new Size(3, 4));
+            }
+            using (XmlReader reader = XmlReader.Create(new StringReader(sb.ToString())))
+            {
+                reader.MoveToContent();
+                Assert.Equal(new Size(3, 4), StaticRWXmlFunc.ReadObject(reader));
+            }
         }
 
         [Fact]
@@ -345,6 +359,22 @@ namespace Lanterex.Vdp.Common.Element.Tests
             Assert.Equal(8, loaded.VdpPageTemplate.PageWidth);
             Assert.Equal(new SizeF(600, 600), loaded.RipParam.Resolution);
             Assert.Equal("data.csv", loaded.PrimaryDataSource.DataPath);
+
+            // an older file without the output_background entry still reads the later fields
+            var all = new SerializationInfo(typeof(VdpPage), new FormatterConverter());
+            ((ISerializable)page).GetObjectData(all, default(StreamingContext));
+            var older = new SerializationInfo(typeof(VdpPage), new FormatterConverter());
+            foreach (SerializationEntry e in all)
+            {
+                if (e.Name != "output_background")
+                {
+                    older.AddValue(e.Name, e.Value, e.ObjectType);
+                }
+            }
+            loaded = (VdpPage)Activator.CreateInstance(typeof(VdpPage), BindingFlags.Instance | BindingFlags.NonPublic,
+                                                       null, new object[] { older, default(StreamingContext) }, null);
+            Assert.Equal(new SizeF(600, 600), loaded.RipParam.Resolution);
+            Assert.Equal(page.Unique_Guid, loaded.Unique_Guid);
         }
 
         [Fact]

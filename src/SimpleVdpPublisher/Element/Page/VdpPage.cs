@@ -978,10 +978,17 @@ namespace Lanterex.Vdp.Common.Element
                 this.Adjust_background_img_file();
 
                 this.bk_img_mode_tiled0_stretch1_center2 = (int)inf.GetValue("bk_img_mode_tiled0_stretch1_center2", typeof(int));
-                object os = inf.GetValue("output_background", typeof(bool));
-                if (os != null)
+                try
                 {
-                    this.m_outputBackground = (bool)os;
+                    object os = inf.GetValue("output_background", typeof(bool));
+                    if (os != null)
+                    {
+                        this.m_outputBackground = (bool)os;
+                    }
+                }
+                catch (System.Runtime.Serialization.SerializationException)
+                {
+                    this.m_outputBackground = true;
                 }
 
                 try
