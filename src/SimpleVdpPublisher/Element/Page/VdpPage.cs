@@ -398,23 +398,7 @@ namespace Lanterex.Vdp.Common.Element
         {
             RectangleF imageRect = this.StretchHelper.calcDisplayRect(this.NormalBoundRectangle, this.m_imgparser.Size, this.BKAlignment);
 
-            PointF p = imageRect.Location;
-            SizeF size = imageRect.Size;
-            Image img = this.m_imgparser.Result;
-            {
-                RectangleF rcSrc = new RectangleF(p.X, p.Y, size.Width, size.Height);
-                ImageAttributes ia = new ImageAttributes();
-                ia.SetWrapMode(System.Drawing.Drawing2D.WrapMode.TileFlipXY);
-                PointF[] rcDest = new PointF[]
-                {
-                            rcSrc.Location,
-                            rcSrc.Location, rcSrc.Location
-                }; //实际输出区域
-
-                rcDest[1].X += rcSrc.Width;
-                rcDest[2].Y += rcSrc.Height;
-                g.DrawImage(img, rcSrc);
-            }
+            g.DrawImage(this.m_imgparser.Result, imageRect); //实际输出区域
         }
         void DrawBackgroundImage_Stretch(Graphics g, System.Drawing.Image bitmap)
         {
