@@ -190,11 +190,7 @@ namespace Lanterex.Vdp.Common.Element
 
         static VdpPage()
         {
-            max_page_number = int.MaxValue;	//page
-            max_page_size_in_inch = 100;
-
             AppDomain domain = AppDomain.CurrentDomain;
-            max_page_number = int.MaxValue;	//page
 
             object os = domain.GetData("VDP.MAX_PAGE_NUMBER_int");
             if (os != null)
