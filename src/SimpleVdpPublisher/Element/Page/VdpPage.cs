@@ -540,9 +540,8 @@ namespace Lanterex.Vdp.Common.Element
 
                 if (!File.Exists(background_img_file))
                 {
-                    int nstrid = (int)VdpPageStringID.VarImageWillDeleted_ss;
                     string nstrdefault = "Page Background Image will be clear because the file {0} does not exist.";
-                    string msg = VdpPageStringResource.GetString((VdpPageStringID)nstrid, nstrdefault, background_img_file);
+                    string msg = VdpPageStringResource.GetString(VdpPageStringID.VarImageWillDeleted_ss, nstrdefault, background_img_file);
                     MessageBox.Show(VdpConstants.MainForm, msg, null, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     background_img_file = null;
                     return;
@@ -715,9 +714,8 @@ namespace Lanterex.Vdp.Common.Element
 
             if (!File.Exists(background_img_file))
             {
-                int nstrid = (int)VdpPageStringID.VarImageWillDeleted_ss;
                 string nstrdefault = "Page Background Image will be clear because the file {0} does not exist.";
-                string msg = VdpPageStringResource.GetString((VdpPageStringID)nstrid, nstrdefault, background_img_file);
+                string msg = VdpPageStringResource.GetString(VdpPageStringID.VarImageWillDeleted_ss, nstrdefault, background_img_file);
 
                 return null;
             }
