@@ -20,7 +20,7 @@ namespace Lanterex.Vdp.Common.Element
     public class VdpPage : RectangleElementBase, IBackgroupOutput, IImageEx, IXmlSerializable
     {
         //---------------------------------------------------
-        #region propertyies
+        #region properties
 
         /// <summary>
         /// 用于支持一些对齐操作功能
@@ -916,12 +916,12 @@ namespace Lanterex.Vdp.Common.Element
 
                     if (!File.Exists(background_img_file))
                     {
-                        string jobNnName = Path.GetFileNameWithoutExtension(VdpConstants.JobFullName);
+                        string jobNameNoExt = Path.GetFileNameWithoutExtension(VdpConstants.JobFullName);
                         string jobDirName = Path.GetDirectoryName(VdpConstants.JobFullName);
                         string bkExt = Path.GetExtension(background_img_file);
                         string short_pathAutoAdjust = Path.Combine(
                                                                     jobDirName,
-                                                                    jobNnName + bkExt);
+                                                                    jobNameNoExt + bkExt);
                         if (System.IO.File.Exists(short_pathAutoAdjust))
                         {
                             background_img_file = short_pathAutoAdjust;
